@@ -17,14 +17,14 @@ namespace Zenlelio.WELVIREL.PiWeb.Statistics.Integration
 		/// <summary>
 		/// Initializes a new instance of the <see cref="ControlChartInterval"/> class.
 		/// </summary>
-		/// <param name="key">The key.</param>
+		/// <param name="wellKnownLimitKey">The key.</param>
 		/// <param name="chartType">The chart type <see cref="ControlChartType"/>.</param>
 		/// <param name="yield">The yield [0.0 .. 1.0].</param>
-		public ControlChartInterval(WellKnownControlChartInterval key, ControlChartType chartType, double yield)
+		public ControlChartInterval(WellKnownControlChartInterval wellKnownLimitKey, ControlChartType chartType, double yield)
 		{
 			// Only the key, chart type and yield define equality and the hash; CustomName and
 			// AutoLimit can change after construction without moving the instance in a dictionary.
-			WellKnownLimitKey = key;
+			WellKnownLimitKey = wellKnownLimitKey;
 			ChartType = chartType;
 			Yield = yield;
 		}
