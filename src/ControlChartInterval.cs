@@ -127,10 +127,8 @@ namespace Zenlelio.WELVIREL.PiWeb.Statistics.Integration
 		/// </returns>
 		public override int GetHashCode()
 		{
-			// Hashing the yield exactly while Equals compares it within 1e-12 means two yields
-			// that are nearly equal but not identical can compare equal yet land in different hash
-			// buckets.
-			return WellKnownLimitKey.GetHashCode() ^ ChartType.GetHashCode() ^ Yield.GetHashCode();
+			// The yield stays out of the hash because Equals compares it within 1e-12.
+			return WellKnownLimitKey.GetHashCode() ^ ChartType.GetHashCode();
 		}
 
 		/// <summary>
