@@ -25,9 +25,7 @@ namespace Zenlelio.DortaRa.Statistics
 		/// <summary>The normal distribution.</summary>
 		Normal = 1,
 		/// <summary>The log-normal distribution.</summary>
-		LogNormal = 2,
-		/// <summary>The folded normal distribution.</summary>
-		FoldedNormal = 3
+		LogNormal = 2
 	}
 
 	/// <summary>
