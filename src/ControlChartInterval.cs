@@ -22,8 +22,9 @@ namespace Zenlelio.WELVIREL.PiWeb.Statistics.Integration
 		/// <param name="yield">The yield [0.0 .. 1.0].</param>
 		public ControlChartInterval(WellKnownControlChartInterval wellKnownLimitKey, ControlChartType chartType, double yield)
 		{
-			// Only the key, chart type and yield define equality and the hash; CustomName and
-			// AutoLimit can change after construction without moving the instance in a dictionary.
+			// Only the key, chart type and yield define equality, and only the key and chart type
+			// the hash; CustomName and AutoLimit can change after construction without moving the
+			// instance in a dictionary.
 			WellKnownLimitKey = wellKnownLimitKey;
 			ChartType = chartType;
 			Yield = yield;
